@@ -140,7 +140,8 @@ public class AnimalUnlockListener : MonoBehaviour
 				UserPrefs.Save ();
 				levelNumber.text = UserPrefs.remainingUnlockAnimal.ToString ();
 				// AnimalUnlockMenu.OnClick branches on this sprite name, so the next tap on the
-				// menu button runs its closing branch.
+				// menu button runs its closing branch, which brings the radar, the joystick and the
+				// reset button back.
 				AnimalButton.gameObject.GetComponent<AnimalUnlockMenu>().AnimalUnlock.GetComponentInChildren<UISprite>().spriteName = "animals-p";
 				Close();
 				// The analytics event and the LevelAnimalUnlock popup happen only on the first

@@ -72,7 +72,11 @@ public class AnimalUnlockMenu : MonoBehaviour
 		else
 		{
 			AnimalUnlock.GetComponentInChildren<UISprite>().spriteName = "animals";
-			GameObject.Find("AnimalSelectionPanel").GetComponent<AnimationDown>().CloseAnimate();
+			// After a purchase the page is already gone, and this tap only brings the game back.
+			if(GameObject.Find("AnimalSelectionPanel") != null)
+			{
+				GameObject.Find("AnimalSelectionPanel").GetComponent<AnimationDown>().CloseAnimate();
+			}
 			if(GameObject.Find("AnimalDescriptionPanel") != null)
 			{
 				GameObject.Find("AnimalDescriptionPanel").GetComponent<AnimationDown>().CloseAnimate();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ExperienceManager : MonoBehaviour
+{
+	public static int currentExpLevel;
+}
