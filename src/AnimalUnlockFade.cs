@@ -12,7 +12,7 @@ public class AnimalUnlockFade : MonoBehaviour {
 		switch (Constants.currentUnlockAnimalId)
 		{
 		case 1:
-			Animal.text = "Wolf unlocked";
+			Animal.text = "Lion unlocked";
 			break;
 		case 2:
 			Animal.text = "Elephant unlocked.";

@@ -18,7 +18,7 @@ public class CameraRotationController : MonoBehaviour
 		xAngle = 0.0f; 
 		yAngle = 0.0f; 
 		
-		// joyStick is looked up only in scene 2, but Update reads it whenever rotate is set.
+		// joyStick is looked up only in scene 2; elsewhere the turn does not wait on it.
 		if(Application.loadedLevel == 2)
 		{
 			joyStick = GameObject.FindWithTag("Joystick").GetComponent<EasyMobileJoystick>();
@@ -71,10 +71,10 @@ public class CameraRotationController : MonoBehaviour
 				yAngle = yAngTemp - (secondpoint.y - firstpoint.y) * 90.0f / Screen.height; 
 			
 			
-				// The angle is applied only while the joystick's y is within ±0.1 and the finger
+				// The angle is applied only while the joystick's y, if any, is within ±0.1 and the finger
 				// stays in the zone. The angles keep accumulating anyway, so the next applied move
 				// can jump.
-				if(rotate && joyStick.position.y < 0.1f && joyStick.position.y > -0.1f && secondpoint.x < Screen.width / 2 + Screen.width / 2 / 2 && secondpoint.x > Screen.width / 2 / 2 && secondpoint.y > Screen.height / 4)
+				if(rotate && (joyStick == null || joyStick.position.y < 0.1f && joyStick.position.y > -0.1f) && secondpoint.x < Screen.width / 2 + Screen.width / 2 / 2 && secondpoint.x > Screen.width / 2 / 2 && secondpoint.y > Screen.height / 4)
 				{
 					transform.eulerAngles = new Vector3(Mathf.Clamp(yAngle, -6.5f, 90f), xAngle, 0f); 
 				}

@@ -74,6 +74,16 @@ public class TutorialAndCameraTests : GameTest
 	}
 
 	[Fact]
+	public void ADragTurnsTheCameraInASceneWithoutTheJoystick()
+	{
+		GameObject camera = null;
+		Engine.LoadScene(1, () => camera = new GameObject("Camera"));
+		camera.AddComponent<CameraRotationController>();
+		Run("touch 700 700", "drag 1180 430");
+		Assert.Equal(45f, camera.transform.eulerAngles.y, 2);
+	}
+
+	[Fact]
 	public void NoTurnWhileTheTutorialShows()
 	{
 		Run("wait 5", "touch 700 700", "drag 1180 700");
