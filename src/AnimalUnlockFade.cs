@@ -32,14 +32,14 @@ public class AnimalUnlockFade : MonoBehaviour {
 	{
 		if (this.gameObject.GetComponent<UIPanel>().alpha > 0.0f)
 		{
-			this.gameObject.GetComponent<UIPanel>().alpha -= (((UIPanel)this.gameObject.GetComponent<UIPanel>()).alpha  * (Time.deltaTime * 6));
+			this.gameObject.GetComponent<UIPanel>().alpha -= this.gameObject.GetComponent<UIPanel>().alpha * (Time.deltaTime * 6);
 		}
 	}
 	void Update ()
 	{
 		if (gameObject.GetComponent<UIPanel>().alpha < 1.0f && !fadeOutStart){
 			// At 60 fps each frame adds a tenth of alpha, e.g. 0.078 gains 0.0078.
-			gameObject.GetComponent<UIPanel>().alpha += ((gameObject.GetComponent<UIPanel>().alpha * (Time.deltaTime * 6)));}
+			gameObject.GetComponent<UIPanel>().alpha += gameObject.GetComponent<UIPanel>().alpha * (Time.deltaTime * 6);}
 		else
 		{
 			fadeOutStart = true;
